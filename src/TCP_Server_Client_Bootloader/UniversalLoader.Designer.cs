@@ -36,6 +36,8 @@ namespace TCP_Server_Client_Bootloader
             this.connectToolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
             this.disconnectToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
             this.programToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.hexToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.updateFileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.writeHEXToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.requestUpdateStartToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.writeUpdateToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -99,12 +101,28 @@ namespace TCP_Server_Client_Bootloader
             // programToolStripMenuItem
             // 
             this.programToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.hexToolStripMenuItem,
+            this.updateFileToolStripMenuItem,
             this.writeHEXToolStripMenuItem,
             this.requestUpdateStartToolStripMenuItem,
             this.writeUpdateToolStripMenuItem});
             this.programToolStripMenuItem.Name = "programToolStripMenuItem";
             this.programToolStripMenuItem.Size = new System.Drawing.Size(65, 20);
             this.programToolStripMenuItem.Text = "Program";
+            // 
+            // hexToolStripMenuItem
+            // 
+            this.hexToolStripMenuItem.Name = "hexToolStripMenuItem";
+            this.hexToolStripMenuItem.Size = new System.Drawing.Size(209, 22);
+            this.hexToolStripMenuItem.Text = "Load HEX...";
+            this.hexToolStripMenuItem.Click += new System.EventHandler(this.hexToolStripMenuItem_Click);
+            // 
+            // updateFileToolStripMenuItem
+            // 
+            this.updateFileToolStripMenuItem.Name = "updateFileToolStripMenuItem";
+            this.updateFileToolStripMenuItem.Size = new System.Drawing.Size(209, 22);
+            this.updateFileToolStripMenuItem.Text = "Save Update File...";
+            this.updateFileToolStripMenuItem.Click += new System.EventHandler(this.updateFileToolStripMenuItem_Click);
             // 
             // writeHEXToolStripMenuItem
             // 
@@ -176,5 +194,7 @@ namespace TCP_Server_Client_Bootloader
         private System.Windows.Forms.ToolStripComboBox toolStripComboBox1;
         private System.Windows.Forms.ToolStripMenuItem connectToolStripMenuItem2;
         private System.Windows.Forms.ToolStripMenuItem disconnectToolStripMenuItem1;
+        private System.Windows.Forms.ToolStripMenuItem hexToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem updateFileToolStripMenuItem;
     }
 }

@@ -499,40 +499,20 @@ namespace TCP_Server_Client_Bootloader
         {
             updatefile = "";
 
-            ushort checksum = 0;
             ushort checksum_count = 0;
-            ushort block_start = 0;
 
-            // This builds the same frames as LoadHex but as hex text, with a colon after each
-            // frame. The ushort index limits this to arrays shorter than 65536 bytes.
+            // binarydata already holds the 68-byte frames that LoadHex built; this writes them as
+            // hex text, with a colon after each frame. The ushort index limits this to arrays
+            // shorter than 65536 bytes.
             for (ushort i = 0; i < binarydata.Length; i++)
             {
                 updatefile += binarydata[i].ToString("X2");
-                checksum += binarydata[i];
                 checksum_count++;
-                if (checksum_count == 64)
+                if (checksum_count == 68)
                 {
-                    updatefile += block_start.ToString("X4");
-                    checksum = (ushort)(checksum ^ block_start);
-                    updatefile += checksum.ToString("X4");
                     updatefile += ":";
-                    checksum = 0;
                     checksum_count = 0;
-                    block_start = (ushort)(i + 1);
                 }
-            }
-
-            if (checksum_count < 64)
-            {
-                while (checksum_count < 64)
-                {
-                    updatefile += ((byte)0x00).ToString("X2");
-                    checksum_count++;
-                }
-                updatefile += block_start.ToString("X4");
-                checksum = (ushort)(checksum ^ block_start);
-                updatefile += checksum.ToString("X4");
-                updatefile += ":";
             }
 
             saveFileDialog1.Filter = "Update files (*.update)|*.update";

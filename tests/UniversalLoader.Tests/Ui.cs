@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -19,6 +20,37 @@ namespace UniversalLoader.Tests
         public static T Field<T>(object form, string name)
         {
             return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
+        }
+
+        /// <summary>
+        /// Answers the next file dialog with the given path, as a person who types the file name and
+        /// presses Open or Save; a dialog still open ten seconds later is closed.
+        /// </summary>
+        public static void AnswerFileDialog(string path)
+        {
+            Stopwatch clock = null;
+            Timer timer = new Timer();
+            timer.Interval = 100;
+            timer.Tick += (sender, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().ToArray().FirstOrDefault(form => form.Modal);
+                if (dialog == null)
+                {
+                    return;
+                }
+                if (clock == null)
+                {
+                    clock = Stopwatch.StartNew();
+                    dialog.Controls.OfType<ComboBox>().First(box => box.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                    ((Button)dialog.AcceptButton).PerformClick();
+                }
+                else if (clock.Elapsed.TotalSeconds > 10)
+                {
+                    timer.Dispose();
+                    dialog.Close();
+                }
+            };
+            timer.Start();
         }
 
         /// <summary>
