@@ -44,6 +44,8 @@ namespace UniversalLoader.Tests
         {
             socat.Kill();
             socat.WaitForExit();
+            File.Delete(ProgramEnd);
+            File.Delete(DeviceEnd);
         }
     }
 }

@@ -5,7 +5,6 @@ using System.IO.Ports;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using TCP_Server_Client_Bootloader;
 using Xunit;
 
 namespace UniversalLoader.Tests
@@ -129,6 +128,7 @@ namespace UniversalLoader.Tests
                 finally
                 {
                     bootloader.Kill();
+                    File.Delete(image);
                 }
             }
         }

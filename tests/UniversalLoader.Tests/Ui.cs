@@ -36,6 +36,10 @@ namespace UniversalLoader.Tests
                 Form dialog = Application.OpenForms.Cast<Form>().ToArray().FirstOrDefault(form => form.Modal);
                 if (dialog == null)
                 {
+                    if (clock != null)
+                    {
+                        timer.Dispose();
+                    }
                     return;
                 }
                 if (clock == null)
