@@ -302,7 +302,7 @@ namespace TCP_Server_Client_Bootloader
             ushort checksum_count = 0;
             ushort block_start = 0;
             ushort offset = 0xFFFE;
-            ushort eof = 0;
+            int eof = 0;
             byte last = 0;
 
             bool start = true;
@@ -345,7 +345,7 @@ namespace TCP_Server_Client_Bootloader
             infotxt.Text += "File Size: " + binarylen;
             infotxt.Text += "\rConverting to update...";
 
-            byte[] updatebinary = new byte[65535];
+            byte[] updatebinary = new byte[(binarydata.Length / 64 + 1) * 68];
             offset = 0;
 
             // Each 64-byte data block is followed by 4 bytes, the block's start address and a
@@ -406,7 +406,7 @@ namespace TCP_Server_Client_Bootloader
             ushort checksum_count = 0;
             ushort block_start = 0;
             ushort offset = 0xFFFE;
-            ushort eof = 0;
+            int eof = 0;
             byte last = 0;
 
             openFileDialog1.Filter = "HEX files (*.hex)|*.hex";
@@ -446,7 +446,7 @@ namespace TCP_Server_Client_Bootloader
                 infotxt.Text += "\rFile Size: " + binarylen;
                 infotxt.Text += "\rConverting to update...";
 
-                byte[] updatebinary = new byte[65535];
+                byte[] updatebinary = new byte[(binarydata.Length / 64 + 1) * 68];
                 offset = 0;
 
                 for (; offset < binarydata.Length; offset++)
@@ -502,9 +502,8 @@ namespace TCP_Server_Client_Bootloader
             ushort checksum_count = 0;
 
             // binarydata already holds the 68-byte frames that LoadHex built; this writes them as
-            // hex text, with a colon after each frame. The ushort index limits this to arrays
-            // shorter than 65536 bytes.
-            for (ushort i = 0; i < binarydata.Length; i++)
+            // hex text, with a colon after each frame.
+            for (int i = 0; i < binarydata.Length; i++)
             {
                 updatefile += binarydata[i].ToString("X2");
                 checksum_count++;

@@ -36,6 +36,13 @@ namespace UniversalLoader.Tests
                 Ui.AnswerFileDialog(path);
                 Ui.Field<ToolStripMenuItem>(form, "hexToolStripMenuItem").PerformClick();
                 Assert.Equal("\rFile Size: 128\rConverting to update...\rUpdate Size: 204", info.Text);
+
+                // 64000 bytes, within the 16-bit range, whose 1001 frames outgrow 64 KB.
+                File.WriteAllText(path, string.Concat(Enumerable.Range(0, 4000).Select(i => Record(i * 16, 0, data))));
+                info.Text = "";
+                Ui.AnswerFileDialog(path);
+                Ui.Field<ToolStripMenuItem>(form, "hexToolStripMenuItem").PerformClick();
+                Assert.Equal("\rFile Size: 64000\rConverting to update...\rUpdate Size: 68068", info.Text);
             }
             File.Delete(path);
         }
