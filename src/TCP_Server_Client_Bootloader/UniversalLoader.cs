@@ -536,7 +536,7 @@ namespace TCP_Server_Client_Bootloader
         private void writeToGenPulseToolStripMenuItem_Click(object sender, EventArgs e)
         {
             blocksize = 68;
-            readend = offset + binarylen;
+            readend = binarylen;
             bin_pointer = 0;
             progressBar1.Visible = true;
             progressBar1.Minimum = (int)offset;
