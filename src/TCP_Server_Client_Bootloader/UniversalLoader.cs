@@ -218,9 +218,7 @@ namespace TCP_Server_Client_Bootloader
 
                 case (byte)'S':
                     infotxt.Invoke(new Action(() => infotxt.Text = "Ready to Program"));
-                    // This menu item is enabled directly from the serial thread, not through
-                    // Invoke like the text updates.
-                    writeHEXToolStripMenuItem.Enabled = true;
+                    menuStrip1.Invoke(new Action(() => writeHEXToolStripMenuItem.Enabled = true));
                     break;
 
                 case (byte)'D':
