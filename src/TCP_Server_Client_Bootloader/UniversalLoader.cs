@@ -356,11 +356,11 @@ namespace TCP_Server_Client_Bootloader
                 checksum_count++;
                 if (checksum_count == 64)
                 {
-                    updatebinary[eof++] = (byte)((byte)(block_start >> 8));
-                    updatebinary[eof++] = (byte)((byte)(block_start));
+                    updatebinary[eof++] = (byte)(block_start >> 8);
+                    updatebinary[eof++] = (byte)block_start;
                     checksum = (ushort)(checksum^block_start);
-                    updatebinary[eof++] = (byte)((byte)(checksum >> 8));
-                    updatebinary[eof++] = (byte)((byte)(checksum));
+                    updatebinary[eof++] = (byte)(checksum >> 8);
+                    updatebinary[eof++] = (byte)checksum;
                     checksum = 0;
                     checksum_count = 0;
                     // The address is a byte offset within the raw image. For example, the second
@@ -379,11 +379,11 @@ namespace TCP_Server_Client_Bootloader
                     updatebinary[eof++] = 0x00;
                     checksum_count++;
                 }
-                updatebinary[eof++] = (byte)((byte)(block_start >> 8));
-                updatebinary[eof++] = (byte)((byte)(block_start));
+                updatebinary[eof++] = (byte)(block_start >> 8);
+                updatebinary[eof++] = (byte)block_start;
                 checksum = (ushort)(checksum ^ block_start);
-                updatebinary[eof++] = (byte)((byte)(checksum >> 8));
-                updatebinary[eof++] = (byte)((byte)(checksum));
+                updatebinary[eof++] = (byte)(checksum >> 8);
+                updatebinary[eof++] = (byte)checksum;
             }
 
             Array.Resize<byte>(ref updatebinary, eof);
@@ -454,11 +454,11 @@ namespace TCP_Server_Client_Bootloader
                     checksum_count++;
                     if (checksum_count == 64)
                     {
-                        updatebinary[eof++] = (byte)((byte)(block_start >> 8));
-                        updatebinary[eof++] = (byte)((byte)(block_start));
+                        updatebinary[eof++] = (byte)(block_start >> 8);
+                        updatebinary[eof++] = (byte)block_start;
                         checksum = (ushort)(checksum ^ block_start);
-                        updatebinary[eof++] = (byte)((byte)(checksum >> 8));
-                        updatebinary[eof++] = (byte)((byte)(checksum));
+                        updatebinary[eof++] = (byte)(checksum >> 8);
+                        updatebinary[eof++] = (byte)checksum;
                         checksum = 0;
                         checksum_count = 0;
                         block_start = (ushort)(offset + 1);
@@ -472,11 +472,11 @@ namespace TCP_Server_Client_Bootloader
                         updatebinary[eof++] = 0x00;
                         checksum_count++;
                     }
-                    updatebinary[eof++] = (byte)((byte)(block_start >> 8));
-                    updatebinary[eof++] = (byte)((byte)(block_start));
+                    updatebinary[eof++] = (byte)(block_start >> 8);
+                    updatebinary[eof++] = (byte)block_start;
                     checksum = (ushort)(checksum ^ block_start);
-                    updatebinary[eof++] = (byte)((byte)(checksum >> 8));
-                    updatebinary[eof++] = (byte)((byte)(checksum));
+                    updatebinary[eof++] = (byte)(checksum >> 8);
+                    updatebinary[eof++] = (byte)checksum;
                 }
 
                 Array.Resize<byte>(ref updatebinary, eof);
