@@ -85,15 +85,11 @@ namespace TCP_Server_Client_Bootloader
                 toolStripComboBox1.SelectedIndex = 0;
             }
 
-            Assembly _assembly;
-            string resourceName;
-            
-            _assembly = Assembly.GetExecutingAssembly();
-            resourceName = "UniversalLoader.GenStart_E.hex";
+            string resourceName = "UniversalLoader.GenStart_E.hex";
 
             // The embedded image must exist under this manifest name, or the stream is null and
             // the reader throws during construction.
-            using (Stream stream = _assembly.GetManifestResourceStream(resourceName))
+            using (Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName))
             using (StreamReader reader = new StreamReader(stream))
             {
                 result = reader.ReadToEnd();
@@ -305,13 +301,10 @@ namespace TCP_Server_Client_Bootloader
 
             bool start = true;
 
-            string line = string.Empty;
-            line = result;
-
             // Records are split on the colon that starts each Intel HEX record, so element 0 is
             // whatever precedes the first colon and the loop starts at 1. Each record's text keeps
             // its line break at the end, which the fixed-position parsing below never reads.
-            string[] lines = line.Split(':');
+            string[] lines = result.Split(':');
             // The image covers a 16-bit address space, so a data record reaching address 0xFFFF or
             // beyond would index past this 65535-byte array and throw.
             binarydata = new byte[65535];
@@ -412,9 +405,7 @@ namespace TCP_Server_Client_Bootloader
             {
                 bool start = true;
                 filename = Path.GetFileName(openFileDialog1.FileName);
-                string serialdata = string.Empty;
-
-                serialdata = File.ReadAllText(openFileDialog1.FileName);
+                string serialdata = File.ReadAllText(openFileDialog1.FileName);
 
                 string[] lines = serialdata.Split(':');
                 binarydata = new byte[65535];
