@@ -60,7 +60,7 @@ namespace TCP_Server_Client_Bootloader
         public uint uploads = 0;
         private bool hexed = false;
 
-        private string result = ""; // string copy of hex array
+        private string embeddedhex = ""; // string copy of hex array
 
 
         /// <summary>
@@ -92,7 +92,7 @@ namespace TCP_Server_Client_Bootloader
             using (Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName))
             using (StreamReader reader = new StreamReader(stream))
             {
-                result = reader.ReadToEnd();
+                embeddedhex = reader.ReadToEnd();
             }
             LoadHex();
         }
@@ -304,7 +304,7 @@ namespace TCP_Server_Client_Bootloader
             // Records are split on the colon that starts each Intel HEX record, so element 0 is
             // whatever precedes the first colon and the loop starts at 1. Each record's text keeps
             // its line break at the end, which the fixed-position parsing below never reads.
-            string[] lines = result.Split(':');
+            string[] lines = embeddedhex.Split(':');
             // The image covers a 16-bit address space, so a data record reaching address 0xFFFF or
             // beyond would index past this 65535-byte array and throw.
             binarydata = new byte[65535];
@@ -405,9 +405,9 @@ namespace TCP_Server_Client_Bootloader
             {
                 bool start = true;
                 filename = Path.GetFileName(openFileDialog1.FileName);
-                string serialdata = File.ReadAllText(openFileDialog1.FileName);
+                string filetext = File.ReadAllText(openFileDialog1.FileName);
 
-                string[] lines = serialdata.Split(':');
+                string[] lines = filetext.Split(':');
                 binarydata = new byte[65535];
 
                 for (ushort i = 1; i < lines.Length; i++)
@@ -488,18 +488,18 @@ namespace TCP_Server_Client_Bootloader
         {
             updatefile = "";
 
-            ushort checksum_count = 0;
+            ushort frame_bytes = 0;
 
             // binarydata already holds the 68-byte frames that LoadHex built; this writes them as
             // hex text, with a colon after each frame.
             for (int i = 0; i < binarydata.Length; i++)
             {
                 updatefile += binarydata[i].ToString("X2");
-                checksum_count++;
-                if (checksum_count == 68)
+                frame_bytes++;
+                if (frame_bytes == 68)
                 {
                     updatefile += ":";
-                    checksum_count = 0;
+                    frame_bytes = 0;
                 }
             }
 
